@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public static List<GameObject> objects = new List<GameObject>();
+		internal static List<GameObject> objects = new List<GameObject>();
 		// The host lays out each level that is loaded.
 		public static Action<string> layout;
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
