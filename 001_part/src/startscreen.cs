@@ -122,9 +122,13 @@ public class startscreen : MonoBehaviour
     
     public virtual IEnumerator Blink(GameObject ho)
     {
-        // The clicked object must carry a TextMesh. Afterwards the colour always returns to black,
-        // not to its earlier colour.
+        // A clicked object without a TextMesh doesn't blink. Afterwards the colour always returns
+        // to black, not to its earlier colour.
         TextMesh myTextMesh = (ho.GetComponent(typeof(TextMesh)) as TextMesh);
+        if (myTextMesh == null)
+        {
+            yield break;
+        }
         myTextMesh.color = Color.red;
         yield return new WaitForSeconds(0.2f);
         myTextMesh.color = Color.black;
