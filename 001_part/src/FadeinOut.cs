@@ -35,10 +35,9 @@ public class FadeinOut : MonoBehaviour
 		// at 0.3 per second a full sweep takes about 3.3 s.
 		alpha += fadeDir*fadeSpeed*Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
-		float temp = alpha;
-		Color color2 = GUI.color;
-		float alpha2 = color2.a = temp;
-		GUI.color = color2;
+		Color color = GUI.color;
+		color.a = alpha;
+		GUI.color = color;
 		// Lower depth draws on top, so -1000 keeps the overlay above other GUI.
 		GUI.depth = drawDepth;
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);

@@ -35,10 +35,9 @@ public class Menu : MonoBehaviour
 		// second.
 		alpha += fadeDir*fadeSpeed*Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
-		float temp = alpha;
-		Color color2 = GUI.color;
-		float alpha2 = color2.a = temp;
-		GUI.color = color2;
+		Color color = GUI.color;
+		color.a = alpha;
+		GUI.color = color;
 		GUI.depth = drawDepth;
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);
 	}
