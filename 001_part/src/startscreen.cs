@@ -55,28 +55,27 @@ public class startscreen : MonoBehaviour
     
     public virtual void Update()
     {
-        bool _as = true;
         // SmoothDamp needs velocity kept between frames, so it lives in a field. With smoothTime
         // 13.3 the camera takes roughly that many seconds to settle on a page.
         this.startscreencamera.transform.position = Vector3.SmoothDamp(this.startscreencamera.transform.position, this.target.position, ref this.velocity, this.smoothTime);
-        Ray a = default(Ray);
-        RaycastHit y = default(RaycastHit);
+        Ray ray;
+        RaycastHit hit;
         if (Input.GetMouseButtonDown(0))
         {
-            a = this.startscreencamera.camera.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(a, out y))
+            ray = this.startscreencamera.camera.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray, out hit))
             {
-                this.hitObject = y.transform.gameObject;
+                this.hitObject = hit.transform.gameObject;
                 UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Hit gameobject", this.hitObject.name));
                 this.StartCoroutine(this.Blink(this.hitObject));
             }
         }
         if (Input.GetMouseButtonUp(0))
         {
-            a = this.startscreencamera.camera.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(a, out y))
+            ray = this.startscreencamera.camera.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray, out hit))
             {
-                this.hitObject = y.transform.gameObject;
+                this.hitObject = hit.transform.gameObject;
                 UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Hit gameobject", this.hitObject.name));
                 // These actions check the page as it was before this click, so the click that
                 // opens a page never also triggers its action.
@@ -107,7 +106,7 @@ public class startscreen : MonoBehaviour
                 {
                     // The hook's visibility follows mode_3d after each toggle.
                     this.mode_3d = !this.mode_3d;
-                    if (this.mode_3d == _as)
+                    if (this.mode_3d)
                     {
                         this.hook_3dmode.active = true;
                     }
