@@ -1,10 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Diagnostics;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class startscreen : MonoBehaviour
@@ -66,7 +62,7 @@ public class startscreen : MonoBehaviour
             if (Physics.Raycast(ray, out hit))
             {
                 this.hitObject = hit.transform.gameObject;
-                UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Hit gameobject", this.hitObject.name));
+                UnityEngine.Debug.Log("Hit gameobject" + this.hitObject.name);
                 this.StartCoroutine(this.Blink(this.hitObject));
             }
         }
@@ -76,7 +72,7 @@ public class startscreen : MonoBehaviour
             if (Physics.Raycast(ray, out hit))
             {
                 this.hitObject = hit.transform.gameObject;
-                UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Hit gameobject", this.hitObject.name));
+                UnityEngine.Debug.Log("Hit gameobject" + this.hitObject.name);
                 // These actions check the page as it was before this click, so the click that
                 // opens a page never also triggers its action.
                 if (this.currentPageName == "PlayPage" && this.hitObject.name == "Play")
@@ -89,10 +85,10 @@ public class startscreen : MonoBehaviour
                 }
                 // Clicking an item opens the object named after it plus "Page", so "Exit" opens
                 // "ExitPage". With no such object, the current page and target stay unchanged.
-                if (GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.hitObject.name, "Page")) != null)
+                if (GameObject.Find(this.hitObject.name + "Page") != null)
                 {
-                    this.currentPageName = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.hitObject.name, "Page");
-                    this.target = GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.hitObject.name, "Page")).transform;
+                    this.currentPageName = this.hitObject.name + "Page";
+                    this.target = GameObject.Find(this.hitObject.name + "Page").transform;
                 }
                 if (this.currentPageName == "ExitPage")
                 {
