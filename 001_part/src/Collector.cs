@@ -25,7 +25,7 @@ public class Collector : MonoBehaviour
 	{
 		oldpitch = 1.0f;
 		// Counts only Coin-tagged objects that exist when Start runs.
-		cointotal = (GameObject.FindGameObjectsWithTag( "Coin" ).Length);
+		cointotal = GameObject.FindGameObjectsWithTag( "Coin" ).Length;
 	}
 
 	public virtual void update_scores()

@@ -20,7 +20,6 @@ public class move_animate : MonoBehaviour
 	public virtual void Start()
 	{
 		fTime = 0;
-		vLastPos = Vector3.zero;
 		vLastPos = transform.position;
 	}
 

@@ -27,14 +27,14 @@ public class sliderspeed : MonoBehaviour
 		float height = heightofkart.transform.position.y;
 		// Speed is 0.6 at highpoint, 3.6 at lowpoint and 2.1 halfway; it is not clamped, and the
 		// two points must differ in height.
-		speedofkart = ((3)*(0.2f+((highpoint-height)/(highpoint-lowpoint)))) ;
+		speedofkart = 3*(0.2f+(highpoint-height)/(highpoint-lowpoint));
 		myAnimation.speed = speedofkart ;
-		myAnimation.enabled = (true);
+		myAnimation.enabled = true;
 	}
 
 	public virtual void OnGUI()
 	{
 GUI.Label(new Rect(10,20,100,20), "sp "+speedofkart ); 
-		hSliderValue = GUILayout.HorizontalSlider(hSliderValue, 0, ((float)2), new GUILayoutOption[] {GUILayout.Width(100f)});
+		hSliderValue = GUILayout.HorizontalSlider(hSliderValue, 0, 2, GUILayout.Width(100f));
 	}
 }
